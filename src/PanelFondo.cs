@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PanelFondo : MonoBehaviour 
+{
+	[System.NonSerialized]
+	public static bool destruir= false;
+	
+	
+	public virtual void Start () 
+	{
+
+	}
+	
+	public virtual void Update () 
+	{
+		bool flag = true;
+		// Every panel carrying this script destroys itself as long as the shared flag stays set.
+		if(destruir == flag)
+			{
+				
+				
+				Destroy(this.gameObject);
+			}
+	}
+	
+	public virtual void Main () {}
+}
