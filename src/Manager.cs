@@ -166,6 +166,10 @@ public class Manager : MonoBehaviour
 			Nivel.nivelMaximo++;
 			revelados = 0 ;
 			PartidaIniciada=false;
+			ImgActiva1 = 88888;
+			ImgActiva2 = 99999;
+			Img.NoImagenesActivas = 0;
+			Img.NoImagenesDesActivas = 0;
 		}
     }
 	

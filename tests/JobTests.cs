@@ -235,6 +235,23 @@ public class JobTests
     }
 
     [Fact]
+    public void EscapeWithATileUpLeavesTheNextBoardFresh()
+    {
+        Play();
+        Click(Tiles[0].gameObject);
+        Escape();
+        Host.Frame();
+        Click(Find("siguiente"));
+        Host.Frame();
+        var (a, b) = Pair(same: true);
+        Click(a.gameObject);
+        Click(b.gameObject);
+        Host.Frame();
+        Assert.Equal(10, Tiles.Length);
+        Assert.Equal((88888, 99999), (Manager.ImgActiva1, Manager.ImgActiva2));
+    }
+
+    [Fact]
     public void EscapeAtTheMenuQuits()
     {
         Host.Frame();
@@ -257,7 +274,7 @@ public class JobTests
             var y = picture.transform.position.y;
             Host.Frame();
             wrapped |= picture.transform.position.y == -1.36f && y > 1.2f;
-            seen.Add(picture.GetComponent<Renderer>().material.mainTexture.name);
+            seen.Add(picture.GetComponent<Renderer>().material.mainTexture?.name);
         }
         Assert.True(wrapped);
         Assert.True(seen.Count > 3);
