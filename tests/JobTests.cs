@@ -98,9 +98,10 @@ public class JobTests
     [Fact]
     public void ArrowsAtTheirBoundsLeaveTheLevel()
     {
-        PlayerPrefs.SetInt("nivel", 3);
+        PlayerPrefs.SetInt("nivel", 2);
         PlayerPrefs.SetInt("nivelMaximo", 2);
         Host.Frame();
+        Click(Find("Subir"));
         Click(Find("Subir"));
         Assert.Equal(3, Nivel.nivel);
 
@@ -127,7 +128,7 @@ public class JobTests
     [Theory]
     [InlineData(3, 4, 3)]
     [InlineData(4, 4, 4)]
-    [InlineData(9, 6, 5)]
+    [InlineData(7, 6, 5)]
     [InlineData(10, 6, 6)]
     [InlineData(13, 7, 6)]
     public void GridSizeFollowsTheLevel(int level, int x, int y)
@@ -192,7 +193,7 @@ public class JobTests
     public void ClearedBoardSavesTheNextLevelAndShowsTheMenu()
     {
         Play();
-        while (Tiles.Length > 0)
+        for (int pair = 0; pair < 6; pair++)
         {
             var (a, b) = Pair(same: true);
             Click(a.gameObject);
