@@ -9,21 +9,21 @@ namespace UnityEngine
     {
         public string name;
 
+        // Copies the component's object with its children and loads the copy; src/ passes Transforms.
         public static Object Instantiate(Object original)
         {
-            var source = original as GameObject ?? ((Component)original).gameObject;
+            var source = ((Component)original).gameObject;
             var clone = Copy(source, null);
             clone.name = source.name + "(Clone)";
             Host.Load(clone);
-            return original is GameObject ? clone : clone.components[source.components.IndexOf((Component)original)];
+            return clone.components[source.components.IndexOf((Component)original)];
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            var clone = Instantiate(original);
-            var transform = clone is GameObject g ? g.transform : ((Component)clone).transform;
-            transform.position = position;
-            transform.rotation = rotation;
+            var clone = (Component)Instantiate(original);
+            clone.transform.position = position;
+            clone.transform.rotation = rotation;
             return clone;
         }
 
@@ -105,7 +105,7 @@ namespace UnityEngine
         internal bool started;
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Transform : Component
     {

@@ -30,7 +30,8 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
 
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        // Floats include both bounds; ints leave out max.
+        public static float Range(float min, float max) => min + random.Next(0x1000001) / (float)0x1000000 * (max - min);
         public static int Range(int min, int max) => random.Next(min, max);
     }
 
