@@ -19,7 +19,7 @@ public class CambiarNivel : MonoBehaviour
         {
             Nivel.nivel+=Subir;
         }
-        if(Subir==-1 && Nivel.nivel>0) Nivel.nivel+=Subir;
+        if(Subir==-1 && Nivel.nivel>1) Nivel.nivel+=Subir;
     }
     
     public virtual void Main ()

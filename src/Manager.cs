@@ -206,17 +206,17 @@ public class Manager : MonoBehaviour
 		
 		
 		   // Each id goes in twice so every picture has a pair; an odd ImaX*ImaY would leave one
-		   // tile with no id.
+		   // tile with no id. Ids wrap at Img's sixteen pictures, so a big board repeats a pair.
 		   NodeIDS = ImaX*ImaY/2;
 		  for(int i =0;i<NodeIDS ; i++)
 	      {
-			 arr.push(i);
+			 arr.push(i%16);
 			
 			 
 	      }
 		  for(int i =0;i<NodeIDS ; i++)
 	      {
-			 arr.push(i);
+			 arr.push(i%16);
 			
 			 
 	      }
@@ -230,9 +230,8 @@ public class Manager : MonoBehaviour
     {
 		  for(int i = arr.length-1;  i>0; i--)
 			  {
-			    // Random.Range with ints excludes i, so an element never stays in place by its own
-			    // draw.
-			    int j = Random.Range(0,i);
+			    // Random.Range with ints excludes its max, so i+1 lets an element stay in place.
+			    int j = Random.Range(0,i+1);
 			    object temp = arr[i];
 		        arr[i] = arr[j];
 			    arr[j] = temp;

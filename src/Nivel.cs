@@ -24,7 +24,7 @@ public class Nivel : MonoBehaviour
 		// Clamps run after the text is set, so a stored 0 is shown for one frame before it turns
 		// into 1.
 		if(nivel<1)nivel=1;
-		if(nivelMaximo<1)PlayerPrefs.SetInt("nivelMaximo",1);
+		if(nivelMaximo<1){nivelMaximo=1;PlayerPrefs.SetInt("nivelMaximo",1);}
 		
 		// nivelMaximo is capped at 12 in memory only; PlayerPrefs can still hold a larger value.
 		if(nivelMaximo>12)nivelMaximo=12;

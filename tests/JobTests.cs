@@ -108,6 +108,7 @@ public class JobTests
         Nivel.nivel = 1;
         Click(Find("Bajar"));
         Assert.Equal(1, Nivel.nivel);
+        Assert.Equal("1", Shown("Nivel"));
     }
 
     [Fact]
@@ -137,6 +138,7 @@ public class JobTests
         Play();
         Assert.Equal(x * y, Tiles.Length);
         Assert.Equal(x, Tiles.Select(t => t.transform.position.x).Distinct().Count());
+        Assert.DoesNotContain(Tiles, t => t.renderer.material.mainTexture == null);
     }
 
     [Fact]
