@@ -235,6 +235,11 @@ public class JobTests
         Assert.NotNull(Find("Banner(Clone)"));
         Assert.NotNull(Find("Fondo(Clone)"));
         Assert.False(Host.quit);
+
+        Host.Frame();
+        Click(Find("siguiente"));
+        Escape();
+        Assert.NotNull(Find("Banner(Clone)"));
     }
 
     [Fact]

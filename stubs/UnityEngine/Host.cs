@@ -20,16 +20,16 @@ namespace UnityEngine
             foreach (var child in g.transform.children) Load(child.gameObject);
         }
 
-        // Updates every loaded object (Start before a script's first Update), then removes what was destroyed.
+        // Starts what is new, then updates every loaded object, then removes what was destroyed.
         public static void Frame()
         {
-            foreach (var g in loaded.ToList())
-                foreach (var script in g.components.OfType<MonoBehaviour>().ToList())
-                {
-                    if (!script.started) script.GetType().GetMethod("Start")?.Invoke(script, null);
-                    script.started = true;
-                    script.GetType().GetMethod("Update")?.Invoke(script, null);
-                }
+            var scripts = loaded.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            foreach (var script in scripts.Where(s => !s.started))
+            {
+                script.GetType().GetMethod("Start")?.Invoke(script, null);
+                script.started = true;
+            }
+            foreach (var script in scripts) script.GetType().GetMethod("Update")?.Invoke(script, null);
             loaded.RemoveAll(destroyed.Contains);
             foreach (var g in destroyed) g.transform.parent = null;
             destroyed.Clear();
