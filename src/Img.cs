@@ -52,7 +52,6 @@ public class Img : MonoBehaviour
     
 	public virtual void Update () 
     {
-        bool flag = true;
 		// ImagId selects one of the sixteen textures; values outside 0 to 15 leave the material
 		// texture unchanged.
 		int num = ImagId;
@@ -78,7 +77,7 @@ public class Img : MonoBehaviour
         // clip and counts itself down.
         if(NoImagenesActivas == 2)
         {
-            if(Manager.ImgActiva1 != Manager.ImgActiva2 && Activada == flag)
+            if(Manager.ImgActiva1 != Manager.ImgActiva2 && Activada)
             {
                 animation.Play(animcionRest.name);
                 NoImagenesDesActivas++;
@@ -98,7 +97,7 @@ public class Img : MonoBehaviour
             }
         }
 
-        if(Destruir== flag) DestruirCubos();
+        if(Destruir) DestruirCubos();
         if(Input.GetKeyUp(KeyCode.Escape)== true )Destroy(this.gameObject);
 	}
 	
@@ -134,8 +133,7 @@ public class Img : MonoBehaviour
 	/// </summary>
 	public virtual void DestruirCubos () 
     {
-        bool flag = true;
-        if (Activada == flag)    
+        if (Activada)    
 		{
 			animation.Play(animcionDest.name);
 			Manager.Destruidos ++ ;

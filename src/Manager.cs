@@ -95,8 +95,7 @@ public class Manager : MonoBehaviour
 		if(Nivel.nivel>12){ImaX = 7; ImaY = 6;}
 		
 		
-        bool flag = true;
-        if (crearCubos == flag)    
+        if (crearCubos)    
 		{
 			PanelPrincipal = false;
 			// The clock restarts when the board is built, and arr is emptied afterwards because
@@ -154,7 +153,7 @@ public class Manager : MonoBehaviour
 		
 		NivelSuperado();
 		
-		if(Input.GetKeyUp(KeyCode.Escape)== true && PartidaIniciada == flag)
+		if(Input.GetKeyUp(KeyCode.Escape)== true && PartidaIniciada)
 		{
 			ResectTime();
 			IniciarTiempo = false;

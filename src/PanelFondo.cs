@@ -14,9 +14,8 @@ public class PanelFondo : MonoBehaviour
 	
 	public virtual void Update () 
 	{
-		bool flag = true;
 		// Every panel carrying this script destroys itself as long as the shared flag stays set.
-		if(destruir == flag)
+		if(destruir)
 			{
 				
 				

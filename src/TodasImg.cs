@@ -15,8 +15,7 @@ public class TodasImg : MonoBehaviour
 	
 	public virtual void Update () 
 	{
-		bool flag = true;
-		if(reajustar == flag)
+		if(reajustar)
 		{
 			// Shrinks the tiles to fit the width: with ImaX 6 the scale is 0.9/6 = 0.15.
 			double esc = Manager.ImaX ;
