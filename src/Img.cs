@@ -54,23 +54,22 @@ public class Img : MonoBehaviour
     {
 		// ImagId selects one of the sixteen textures; values outside 0 to 15 leave the material
 		// texture unchanged.
-		int num = ImagId;
-		if (num == 0) renderer.material.mainTexture = img0;
-		else if (num == 1) renderer.material.mainTexture = img1;
-		else if (num == 2) renderer.material.mainTexture = img2;
-		else if (num == 3) renderer.material.mainTexture = img3;
-		else if (num == 4) renderer.material.mainTexture = img4;
-		else if (num == 5) renderer.material.mainTexture = img5;
-		else if (num == 6) renderer.material.mainTexture = img6;
-		else if (num == 7) renderer.material.mainTexture = img7;
-		else if (num == 8) renderer.material.mainTexture = img8;
-		else if (num == 9) renderer.material.mainTexture = img9;
-		else if (num == 10) renderer.material.mainTexture = img10;
-		else if (num == 11) renderer.material.mainTexture = img11;
-		else if (num == 12) renderer.material.mainTexture = img12;
-		else if (num == 13) renderer.material.mainTexture = img13;
-		else if (num == 14) renderer.material.mainTexture = img14;
-		else if (num == 15) renderer.material.mainTexture = img15;
+		if (ImagId == 0) renderer.material.mainTexture = img0;
+		else if (ImagId == 1) renderer.material.mainTexture = img1;
+		else if (ImagId == 2) renderer.material.mainTexture = img2;
+		else if (ImagId == 3) renderer.material.mainTexture = img3;
+		else if (ImagId == 4) renderer.material.mainTexture = img4;
+		else if (ImagId == 5) renderer.material.mainTexture = img5;
+		else if (ImagId == 6) renderer.material.mainTexture = img6;
+		else if (ImagId == 7) renderer.material.mainTexture = img7;
+		else if (ImagId == 8) renderer.material.mainTexture = img8;
+		else if (ImagId == 9) renderer.material.mainTexture = img9;
+		else if (ImagId == 10) renderer.material.mainTexture = img10;
+		else if (ImagId == 11) renderer.material.mainTexture = img11;
+		else if (ImagId == 12) renderer.material.mainTexture = img12;
+		else if (ImagId == 13) renderer.material.mainTexture = img13;
+		else if (ImagId == 14) renderer.material.mainTexture = img14;
+		else if (ImagId == 15) renderer.material.mainTexture = img15;
         
         
         // Once two tiles are face up and their ids differ, each face-up tile plays the restore

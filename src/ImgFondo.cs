@@ -52,8 +52,7 @@ public class ImgFondo : MonoBehaviour
     {
             // Random.Range with ints excludes the upper bound, so this gives 1 to 20; 16 to 20
             // assign nothing and keep the current picture, and img0 is never chosen.
-            int ran = Random.Range(1,21);
-            int num = ran;
+            int num = Random.Range(1,21);
     		if (num == 0) renderer.material.mainTexture = img0;
     		else if (num == 1) renderer.material.mainTexture = img1;
             else if (num == 2) renderer.material.mainTexture = img2;

@@ -18,10 +18,9 @@ public class TodasImg : MonoBehaviour
 		if(reajustar)
 		{
 			// Shrinks the tiles to fit the width: with ImaX 6 the scale is 0.9/6 = 0.15.
-			double esc = Manager.ImaX ;
 			double s = 0.9f;
 			
-			s /= esc;
+			s /= Manager.ImaX;
 			
 			transform.localScale = new Vector3((float)s,(float)s,1);
 		}
