@@ -43,7 +43,7 @@ public class ImgFondo : MonoBehaviour
         if(Timepo >  timer)
             {
                     ElegirImg();
-                    ResectTime();
+                    ResetTime();
                     
             }
     }
@@ -81,7 +81,7 @@ public class ImgFondo : MonoBehaviour
 
          return Timepo;
 	}
-	public virtual void ResectTime () {
+	public virtual void ResetTime () {
 		TimepoContinuo = (int)Time.time;
 		Timepo=0;
 	}

@@ -100,7 +100,7 @@ public class Manager : MonoBehaviour
 			PanelPrincipal = false;
 			// The clock restarts when the board is built, and arr is emptied afterwards because
 			// CrearCubos has shifted every id out of it.
-			ResectTime();
+			ResetTime();
             IniciarTiempo = true;
             
 			calcularImgID();
@@ -148,14 +148,14 @@ public class Manager : MonoBehaviour
 			Minut++;
 			if(Minut>59) Minut=0;
 			
-			ResectTime();
+			ResetTime();
 		}
 		
 		NivelSuperado();
 		
 		if(Input.GetKeyUp(KeyCode.Escape)== true && PartidaIniciada)
 		{
-			ResectTime();
+			ResetTime();
 			IniciarTiempo = false;
 			TodasImg.reajustar = false;
 			PanelFondo.destruir = false;
@@ -248,7 +248,7 @@ public class Manager : MonoBehaviour
                 return Timepo;
 			  }else return 0;
 	}
-	public virtual void ResectTime () {
+	public virtual void ResetTime () {
 		TimepoContinuo = (int)Time.time;
 		Timepo=0;
 	}
